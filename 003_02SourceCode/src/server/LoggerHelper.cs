@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Threading;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Collections.Generic;
 
@@ -460,7 +460,7 @@ namespace ZalreNex.Utils
                 try
                 {
                     if (file.FullName.ToUpper().EndsWith("TXT") &&
-                        !(this.filePath.ToUpper().Equals(file.FullName.ToUpper())))
+                        !(Path.GetFullPath(this.filePath).ToUpper().Equals(file.FullName.ToUpper())))
                     {
                         ZipFile(file.FullName);
                     }
