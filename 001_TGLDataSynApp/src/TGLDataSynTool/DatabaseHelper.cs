@@ -1,0 +1,34 @@
+using System.Configuration;
+using System.Data;
+using MySqlConnector;
+
+namespace TGLDataSynTool
+{
+    /// <summary>
+    /// 数据库帮助类，db 为 App.config 中连接字符串的名称
+    /// </summary>
+    public static class DatabaseHelper
+    {
+        public static DataSet InvokeQuerySql(string db, string sql)
+        {
+            using (MySqlConnection conn = new MySqlConnection(ConfigurationManager.ConnectionStrings[db].ConnectionString))
+            {
+                DataSet ds = new DataSet();
+                new MySqlDataAdapter(sql, conn).Fill(ds);
+                return ds;
+            }
+        }
+
+        /// <summary>
+        /// 执行一条或多条（以分号隔开）sql
+        /// </summary>
+        public static int InvokeNonQuerySql(string db, string sql)
+        {
+            using (MySqlConnection conn = new MySqlConnection(ConfigurationManager.ConnectionStrings[db].ConnectionString))
+            {
+                conn.Open();
+                return new MySqlCommand(sql, conn).ExecuteNonQuery();
+            }
+        }
+    }
+}
