@@ -4,7 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using WELTARELDataSynTool;
+using TGLDataSynTool;
 
 namespace TelteVo
 {
@@ -95,6 +95,7 @@ namespace TelteVo
                     ycl.FGlyl = Math.Round(ycl.FGlyl * panrate, 2);
                     ycl.FPbsl = Math.Round(ycl.FPbsl * panrate, 2);
                 }
+                dictjlbycls[0].ForEach(t => { t.FSysl = 0; t.FGlyl = 0; t.FPbsl = 0; });//合计行先清零，再累加各盘
                 foreach (var kp in dictjlbycls)
                 {
                     if (kp.Key != 0)
