@@ -1,11 +1,8 @@
-using System;
-
 namespace TGLDataSynTool
 {
     /// <summary>
     /// 小票（记录表 tjlb）
     /// </summary>
-    [Serializable]
     public class JLB
     {
         /// <summary>

@@ -1,11 +1,8 @@
-using System;
-
 namespace TGLDataSynTool
 {
     /// <summary>
     /// 小票原材料消耗（tjlbycl），FPanNo 为 0 是整车合计，1..n 是各盘
     /// </summary>
-    [Serializable]
     public class JLBMaterial
     {
         public int FID { get; set; }

@@ -1,11 +1,8 @@
-using System;
-
 namespace TGLDataSynTool
 {
     /// <summary>
     /// 原材料项目（tycl）
     /// </summary>
-    [Serializable]
     public class YCL
     {
         /// <summary>
