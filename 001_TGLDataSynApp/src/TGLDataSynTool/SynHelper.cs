@@ -71,9 +71,10 @@ namespace TGLDataSynTool
             sb.Append(DataHelper.GetInsertJLBSql(jlb));
             foreach (DataRow row in ds.Tables[0].Rows)
                 sb.AppendFormat(" insert into tpanjlb (FNo, FPanNo, FBpfs) values ({0}, {1}, {2});", jlb.FNo, row["FPanNo"], row["FBpfs"]);
+            ycls = ycls ?? new List<YCL>();
             foreach (JLBMaterial m in ModelHandler.FillModel<JLBMaterial>(ds.Tables[1]) ?? new List<JLBMaterial>())
             {
-                YCL ycl = (ycls ?? new List<YCL>()).Find(y => y.FBh == m.FBh) ?? new YCL();
+                YCL ycl = ycls.Find(y => y.FBh == m.FBh) ?? new YCL();
                 sb.AppendFormat(" insert into tjlbycl (FNo, FPanNo, FBh, FYlmc, FPzgg, FPbsl, FSysl, FHsl, FGlyl) values ({0}, {1}, {2}, {3}, {4}, {5}, {6}, {7}, {8});",
                     jlb.FNo, m.FPanNo, ToSqlValue(m.FBh), ToSqlValue(ycl.FYlmc), ToSqlValue(ycl.FPzgg), m.FPbsl, m.FSysl, m.FHsl, m.FGlyl);
             }
