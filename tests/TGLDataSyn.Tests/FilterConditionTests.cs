@@ -55,6 +55,16 @@ namespace TGLDataSyn.Tests
 
             Assert.Equal(" Or ( (E = '5') )  And ( (A = '1')  And  (B = '2') )  And ( (C = '3')  Or  (D = '4') )   order by A Desc ", filter.GetFilterSql());
             Assert.Equal("", new FilterCondition().GetFilterSql());
+
+            var orders = new FilterCondition()
+            {
+                OrderBys = new Dictionary<EnumOrderExpression, OrderByConditionItem>()
+                {
+                    { EnumOrderExpression.Asc, new OrderByConditionItem() { KeyNames = new[] { "FRwdh", "FNo" } } },
+                    { EnumOrderExpression.Desc, new OrderByConditionItem() { KeyNames = new[] { "ProduceTime" } } }
+                }
+            };
+            Assert.Equal("  order by FRwdh, FNo Asc  , ProduceTime Desc ", orders.GetFilterSql());
         }
 
         private static FilterConditionItem Item(string key, object value)

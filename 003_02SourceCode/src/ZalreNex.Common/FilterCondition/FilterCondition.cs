@@ -51,7 +51,7 @@ namespace ZalreNex.Utils
                     if (order.Value == null || order.Value.KeyNames == null || order.Value.KeyNames.Length == 0)
                         continue;
 
-                    sql += string.Format(" {0} {1} {2} ", sql.Contains("order by") ? "" : " order by", ModelHandler.JoinToStr(order.Value.KeyNames, " "), order.Key);
+                    sql += string.Format(" {0} {1} {2} ", sql.Contains("order by") ? "," : " order by", ModelHandler.JoinToStr(order.Value.KeyNames, ", "), order.Key);
                 }
             }
 
