@@ -20,14 +20,19 @@ namespace TGLDataSynTool
         }
 
         /// <summary>
-        /// 执行一条或多条（以分号隔开）sql
+        /// 在一个事务中执行一条或多条（以分号隔开）sql，其他连接只看到全部执行后的结果
         /// </summary>
         public static int InvokeNonQuerySql(string db, string sql)
         {
             using (MySqlConnection conn = new MySqlConnection(ConfigurationManager.ConnectionStrings[db].ConnectionString))
             {
                 conn.Open();
-                return new MySqlCommand(sql, conn).ExecuteNonQuery();
+                using (MySqlTransaction tran = conn.BeginTransaction())
+                {
+                    int count = new MySqlCommand(sql, conn, tran).ExecuteNonQuery();
+                    tran.Commit();
+                    return count;
+                }
             }
         }
     }
