@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using TelteVo;
 using TGLDataSynTool;
@@ -35,6 +36,30 @@ namespace TGLDataSyn.Tests
 
             Assert.Equal("城东大桥", TestDb.Value("MySqlB", " select FGcmc from tjlb where FNo = 31"));
             Assert.StartsWith("0:C1:900:910:910,", TestDb.Value("MySqlB", string.Format(MaterialsSql, 31)));
+        }
+
+        [Fact]
+        public void SaveRefusesAZeroVolumeAndKeepsTheTicket()
+        {
+            TestDb.SeedA(41, false);
+            var jlb = new JLB() { FNo = 41, FXpNo = 41, FBcfs = 2 };
+            SynHelper.SynJLB("MySqlB", jlb, DataHelper.GetYcl("MySqlA"));
+            int boxes = 0;
+
+            using (var form = new TicketForm(jlb))
+            using (var timer = new Timer() { Interval = 300 })
+            {
+                timer.Tick += (s, e) => { foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList()) { boxes++; box.Close(); } };
+                timer.Start();
+                form.Show();
+                ((NumericUpDown)form.Controls["num_FBcfs"]).Value = 0;
+                ((Button)form.Controls["btn_save"]).PerformClick();
+                Assert.False(form.IsDisposed);
+            }
+
+            Assert.Equal(1, boxes);
+            Assert.Equal("2", TestDb.Value("MySqlB", " select FBcfs from tjlb where FNo = 41"));
+            Assert.Equal("1:1,2:1", TestDb.Value("MySqlB", " select group_concat(concat(FPanNo, ':', FBpfs) order by FPanNo) from tpanjlb where FNo = 41"));
         }
 
         private static void Save(JLB jlb, decimal fbcfs, System.Action<TicketForm> check)

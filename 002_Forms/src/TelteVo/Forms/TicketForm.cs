@@ -57,7 +57,7 @@ namespace TelteVo
                 double prefbpfs = jlb.FBcfs;
                 double nowfbpfs = (double)num_FBcfs.Value;
 
-                if (jlb.FBcfs <= 0.0)
+                if (nowfbpfs <= 0.0)
                 {
                     MessageBox.Show("本车方数必须大于0！");
                     return;
