@@ -7,21 +7,21 @@ namespace TGLDataSyn.Tests
     public class FilterConditionTests
     {
         [Theory]
-        [InlineData(EnumCompareOperator.Equal, new object[] { "O'Neil" }, " (K = 'O''Neil') ")]
-        [InlineData(EnumCompareOperator.Equal, new object[] { null }, " (K is null) ")]
-        [InlineData(EnumCompareOperator.Unequal, new object[] { 1 }, " (K != '1') ")]
-        [InlineData(EnumCompareOperator.Unequal, new object[] { null }, " (K is not null) ")]
-        [InlineData(EnumCompareOperator.GreaterThan, new object[] { 1 }, " (K > '1') ")]
-        [InlineData(EnumCompareOperator.GreaterEqual, new object[] { 1 }, " (K >= '1') ")]
-        [InlineData(EnumCompareOperator.LessThan, new object[] { 1 }, " (K < '1') ")]
-        [InlineData(EnumCompareOperator.LessEqual, new object[] { 1 }, " (K <= '1') ")]
-        [InlineData(EnumCompareOperator.Between, new object[] { 1, 5 }, " (K between '1' and '5') ")]
-        [InlineData(EnumCompareOperator.Contains, new object[] { 1, "a'b" }, " (K in ('1','a''b')) ")]
-        [InlineData(EnumCompareOperator.NotContains, new object[] { 1, 2 }, " (K not in ('1','2')) ")]
-        [InlineData(EnumCompareOperator.Like, new object[] { "x" }, " (K like '%x%') ")]
-        [InlineData(EnumCompareOperator.UnLike, new object[] { "x" }, " (K not like '%x%') ")]
-        [InlineData(EnumCompareOperator.LeftLike, new object[] { "x" }, " (K like 'x%') ")]
-        [InlineData(EnumCompareOperator.RightLike, new object[] { "x" }, " (K like '%x') ")]
+        [InlineData(EnumCompareOperator.Equal, new object[] { @"O'Neil\" }, @" (`K` = 'O''Neil\\') ")]
+        [InlineData(EnumCompareOperator.Equal, new object[] { null }, " (`K` is null) ")]
+        [InlineData(EnumCompareOperator.Unequal, new object[] { 1 }, " (`K` != '1') ")]
+        [InlineData(EnumCompareOperator.Unequal, new object[] { null }, " (`K` is not null) ")]
+        [InlineData(EnumCompareOperator.GreaterThan, new object[] { 1 }, " (`K` > '1') ")]
+        [InlineData(EnumCompareOperator.GreaterEqual, new object[] { 1 }, " (`K` >= '1') ")]
+        [InlineData(EnumCompareOperator.LessThan, new object[] { 1 }, " (`K` < '1') ")]
+        [InlineData(EnumCompareOperator.LessEqual, new object[] { 1 }, " (`K` <= '1') ")]
+        [InlineData(EnumCompareOperator.Between, new object[] { 1, 5 }, " (`K` between '1' and '5') ")]
+        [InlineData(EnumCompareOperator.Contains, new object[] { 1, "a'b" }, " (`K` in ('1','a''b')) ")]
+        [InlineData(EnumCompareOperator.NotContains, new object[] { 1, 2 }, " (`K` not in ('1','2')) ")]
+        [InlineData(EnumCompareOperator.Like, new object[] { "x" }, " (`K` like '%x%') ")]
+        [InlineData(EnumCompareOperator.UnLike, new object[] { "x" }, " (`K` not like '%x%') ")]
+        [InlineData(EnumCompareOperator.LeftLike, new object[] { "x" }, " (`K` like 'x%') ")]
+        [InlineData(EnumCompareOperator.RightLike, new object[] { "x" }, " (`K` like '%x') ")]
         [InlineData(EnumCompareOperator.Equal, new object[0], "")]
         public void ItemGivesSqlOfItsOperator(EnumCompareOperator op, object[] values, string expected)
         {
@@ -53,8 +53,9 @@ namespace TGLDataSyn.Tests
                 }
             };
 
-            Assert.Equal(" Or ( (E = '5') )  And ( (A = '1')  And  (B = '2') )  And ( (C = '3')  Or  (D = '4') )   order by A Desc ", filter.GetFilterSql());
+            Assert.Equal(" Or ( (`E` = '5') )  And ( (`A` = '1')  And  (`B` = '2') )  And ( (`C` = '3')  Or  (`D` = '4') )   order by `A` Desc ", filter.GetFilterSql());
             Assert.Equal("", new FilterCondition().GetFilterSql());
+            Assert.Equal(" Or ( (`E` = '5') ) ", new FilterCondition() { SubFilters = filter.SubFilters }.GetFilterSql());
 
             var orders = new FilterCondition()
             {
@@ -64,7 +65,7 @@ namespace TGLDataSyn.Tests
                     { EnumOrderExpression.Desc, new OrderByConditionItem() { KeyNames = new[] { "ProduceTime" } } }
                 }
             };
-            Assert.Equal("  order by FRwdh, FNo Asc  , ProduceTime Desc ", orders.GetFilterSql());
+            Assert.Equal("  order by `FRwdh`, `FNo` Asc  , `ProduceTime` Desc ", orders.GetFilterSql());
         }
 
         private static FilterConditionItem Item(string key, object value)

@@ -130,74 +130,75 @@ namespace ZalreNex.Utils
         {
             if (!string.IsNullOrEmpty(KeyName) && Values != null && Values.Length > 0)
             {
+                string keyName = EscapeSqlName(KeyName);
                 switch (CompareOperator)
                 {
 
                     case EnumCompareOperator.Equal:
                         if (Values[0] == null)
                         {
-                            return string.Format(" ({0} is null) ", KeyName);
+                            return string.Format(" ({0} is null) ", keyName);
                         }
                         else
                         {
-                            return string.Format(" ({0} = '{1}') ", KeyName, EscapeSqlValue(Values[0]));
+                            return string.Format(" ({0} = '{1}') ", keyName, EscapeSqlValue(Values[0]));
                         }
                    
 
                     case EnumCompareOperator.Unequal:
                         if (Values[0] == null)
                         {
-                            return string.Format(" ({0} is not null) ", KeyName);
+                            return string.Format(" ({0} is not null) ", keyName);
                         }
                         else
                         {
-                            return string.Format(" ({0} != '{1}') ", KeyName, EscapeSqlValue(Values[0]));
+                            return string.Format(" ({0} != '{1}') ", keyName, EscapeSqlValue(Values[0]));
                         }
                     
 
                     case EnumCompareOperator.GreaterThan:
-                        return string.Format(" ({0} > '{1}') ", KeyName, EscapeSqlValue(Values[0]));
+                        return string.Format(" ({0} > '{1}') ", keyName, EscapeSqlValue(Values[0]));
                     
 
                     case EnumCompareOperator.GreaterEqual:
-                        return string.Format(" ({0} >= '{1}') ", KeyName, EscapeSqlValue(Values[0]));
+                        return string.Format(" ({0} >= '{1}') ", keyName, EscapeSqlValue(Values[0]));
                     
 
                     case EnumCompareOperator.LessThan:
-                        return string.Format(" ({0} < '{1}') ", KeyName, EscapeSqlValue(Values[0]));
+                        return string.Format(" ({0} < '{1}') ", keyName, EscapeSqlValue(Values[0]));
                     
 
                     case EnumCompareOperator.LessEqual:
-                        return string.Format(" ({0} <= '{1}') ", KeyName, EscapeSqlValue(Values[0]));
+                        return string.Format(" ({0} <= '{1}') ", keyName, EscapeSqlValue(Values[0]));
                     
 
                     case EnumCompareOperator.Between:
                         //只对前2个值按照范围进行过滤
-                       return string.Format(" ({0} between '{1}' and '{2}') ", KeyName, EscapeSqlValue(Values[0]), EscapeSqlValue(Values[1]));
+                       return string.Format(" ({0} between '{1}' and '{2}') ", keyName, EscapeSqlValue(Values[0]), EscapeSqlValue(Values[1]));
                     
 
                     case EnumCompareOperator.Contains:
-                       return string.Format(" ({0} in ('{1}')) ", KeyName, JoinToStr(Values.Select(EscapeSqlValue).ToArray(), "','"));
+                       return string.Format(" ({0} in ('{1}')) ", keyName, JoinToStr(Values.Select(EscapeSqlValue).ToArray(), "','"));
                     
 
                     case EnumCompareOperator.NotContains:
-                        return string.Format(" ({0} not in ('{1}')) ", KeyName, JoinToStr(Values.Select(EscapeSqlValue).ToArray(), "','"));
+                        return string.Format(" ({0} not in ('{1}')) ", keyName, JoinToStr(Values.Select(EscapeSqlValue).ToArray(), "','"));
                    
 
                     case EnumCompareOperator.Like:
-                        return string.Format(" ({0} like '%{1}%') ", KeyName, EscapeSqlValue(Values[0]));
+                        return string.Format(" ({0} like '%{1}%') ", keyName, EscapeSqlValue(Values[0]));
                    
 
                     case EnumCompareOperator.UnLike:
-                        return string.Format(" ({0} not like '%{1}%') ", KeyName, EscapeSqlValue(Values[0]));
+                        return string.Format(" ({0} not like '%{1}%') ", keyName, EscapeSqlValue(Values[0]));
                    
 
                     case EnumCompareOperator.LeftLike:
-                        return string.Format(" ({0} like '{1}%') ", KeyName, EscapeSqlValue(Values[0]));
+                        return string.Format(" ({0} like '{1}%') ", keyName, EscapeSqlValue(Values[0]));
                     
 
                     case EnumCompareOperator.RightLike:
-                        return string.Format(" ({0} like '%{1}') ", KeyName, EscapeSqlValue(Values[0]));
+                        return string.Format(" ({0} like '%{1}') ", keyName, EscapeSqlValue(Values[0]));
 
                    
 
@@ -208,7 +209,7 @@ namespace ZalreNex.Utils
         }
 
         /// <summary>
-        /// 转义sql字符串值中的单引号
+        /// 转义sql字符串值中的反斜杠和单引号
         /// </summary>
         /// <param name="value"></param>
         /// <returns></returns>
@@ -218,7 +219,21 @@ namespace ZalreNex.Utils
             {
                 return null;
             }
-            return value.ToString().Replace("'", "''");
+            return value.ToString().Replace("\\", "\\\\").Replace("'", "''");
+        }
+
+        /// <summary>
+        /// 用反引号括起sql字段名（含点号时逐段括起），并转义其中的反引号
+        /// </summary>
+        /// <param name="name"></param>
+        /// <returns></returns>
+        internal static string EscapeSqlName(string name)
+        {
+            if (name == null)
+            {
+                return null;
+            }
+            return "`" + name.Replace("`", "``").Replace(".", "`.`") + "`";
         }
 
         private string JoinToStr<T>(T[] objLst, string separator)

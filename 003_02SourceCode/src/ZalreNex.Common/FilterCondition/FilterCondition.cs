@@ -38,7 +38,7 @@ namespace ZalreNex.Utils
 
         public string GetFilterSql()
         {
-            if ((Filters == null || Filters.Count <= 0) && (OrderBys == null || OrderBys.Count <= 0))
+            if ((Filters == null || Filters.Count <= 0) && (SubFilters == null || SubFilters.Count <= 0) && (OrderBys == null || OrderBys.Count <= 0))
                 return "";
 
             string sql = "";
@@ -51,7 +51,7 @@ namespace ZalreNex.Utils
                     if (order.Value == null || order.Value.KeyNames == null || order.Value.KeyNames.Length == 0)
                         continue;
 
-                    sql += string.Format(" {0} {1} {2} ", sql.Contains("order by") ? "," : " order by", ModelHandler.JoinToStr(order.Value.KeyNames, ", "), order.Key);
+                    sql += string.Format(" {0} {1} {2} ", sql.Contains("order by") ? "," : " order by", ModelHandler.JoinToStr(order.Value.KeyNames.Select(FilterConditionItem.EscapeSqlName).ToArray(), ", "), order.Key);
                 }
             }
 
