@@ -55,6 +55,41 @@ namespace TGLDataSyn.Tests
                 ModelHandler.GetUpdateSql2(model, "tjlb", keys, new List<string>() { "FGcmc" }));
             Assert.Null(ModelHandler.GetUpdateSql(model, "tjlb", new List<string>()));
             Assert.Null(ModelHandler.GetUpdateSql(model, "tjlb", new List<string>() { "FNone" }));
+
+            var order = new { FNo = 3, FOrder = EnumOrderExpression.Desc, FPath = @"D:\1#" };
+            Assert.Equal(@" update t set  FOrder='1', FPath='D:\\1#' where FNo='3'  ;", ModelHandler.GetUpdateSql(order, "t", keys));
+            Assert.Equal(@" update t set  FPath='D:\\1#' where FOrder='1'  ;", ModelHandler.GetUpdateSql2(order, "t", new List<string>() { "FOrder" }, new List<string>() { "FPath" }));
+        }
+
+        [Fact]
+        public void GetModelKeepsModelsMatchingEveryKey()
+        {
+            var models = new List<Model>() { new Model() { FNo = 1, FGcmc = "a" }, null, new Model() { FNo = 2, FGcmc = "a" } };
+
+            ModelHandler.GetModel(ref models, new Dictionary<string, object>() { { "FGcmc", "a" }, { "FNo", 2 } }, out List<Model> found);
+            Assert.Equal(2, Assert.Single(found).FNo);
+            ModelHandler.GetModel(ref models, new Dictionary<string, object>() { { "FGcmc", null } }, out found);
+            Assert.Empty(found);
+        }
+
+        public class Target
+        {
+            public string FNo { get; set; }
+            public int FXpNo { get; set; }
+            public string FGcmc { get { return "固定"; } }
+            public double FBcfs { get; set; }
+        }
+
+        [Fact]
+        public void EntityToEntityCopiesOnlyWritablePropertiesOfAFittingType()
+        {
+            var target = new Target();
+
+            ModelHandler.EntityToEntity(new Model() { FNo = 9, FXpNo = 4, FBcfs = 2.25, FGcmc = "城东" }, target);
+
+            Assert.Null(target.FNo);
+            Assert.Equal(4, target.FXpNo);
+            Assert.Equal(2.25, target.FBcfs);
         }
 
         [Fact]

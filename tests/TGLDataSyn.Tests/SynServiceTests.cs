@@ -37,7 +37,7 @@ namespace TGLDataSyn.Tests
         public void SynJLBAgainReplacesTheTicketAndAddsNoRows()
         {
             TestDb.SeedA(11, false);
-            var jlb = new JLB() { FNo = 11, FXpNo = 11, FGcmc = "O'Neil", FBcfs = 2 };
+            var jlb = new JLB() { FNo = 11, FXpNo = 11, FGcmc = "O'Neil", FGcdz = @"北区\3号楼\", FBcfs = 2 };
             var ycls = DataHelper.GetYcl("MySqlA");
 
             SynHelper.SynJLB("MySqlB", jlb, ycls);
@@ -45,6 +45,7 @@ namespace TGLDataSyn.Tests
             SynHelper.SynJLB("MySqlB", jlb, ycls);
 
             Assert.Equal("3", TestDb.Value("MySqlB", " select sum(FBcfs) from tjlb where FNo = 11 and FGcmc = 'O''Neil'"));
+            Assert.Equal(jlb.FGcdz, TestDb.Value("MySqlB", " select FGcdz from tjlb where FNo = 11"));
             Assert.Equal("2", TestDb.Value("MySqlB", " select count(*) from tpanjlb where FNo = 11"));
             Assert.Equal("6", TestDb.Value("MySqlB", " select count(*) from tjlbycl where FNo = 11 and FYlmc is not null"));
         }

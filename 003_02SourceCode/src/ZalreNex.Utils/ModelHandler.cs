@@ -43,7 +43,7 @@ namespace ZalreNex.Utils
                             break;
                         }
                         object objValue = info.GetValue(d, null);
-                        getFlag = objValue == null ? false : objValue.ToString().Equals(item.Value.ToString());
+                        getFlag = objValue == null ? false : objValue.ToString().Equals(item.Value?.ToString());
                         if (!getFlag)
                         {
                             break;
@@ -552,8 +552,8 @@ namespace ZalreNex.Utils
                     if (objValue != null)
                     {
                         string ss = objValue.ToString();
-                        if (ss.Contains("'"))
-                            ss = ss.Replace("'", "''");
+                        if (ss.Contains("'") || ss.Contains("\\"))
+                            ss = ss.Replace("\\", "\\\\").Replace("'", "''");
 
                         objValue = ss;
                     }
@@ -562,7 +562,7 @@ namespace ZalreNex.Utils
                     Type type = propertyInfo.PropertyType;
 
                     object tmpVal = GetValue(type, objValue);
-                    string valueSql = tmpVal == null ? "null" : "'" + objValue + "'";
+                    string valueSql = tmpVal == null ? "null" : "'" + tmpVal + "'";
                     if (keyLst.Contains(propertyName))
                     {
                         if(whereClause.Contains("where"))
@@ -621,8 +621,8 @@ namespace ZalreNex.Utils
                     if (objValue != null)
                     {
                         string ss = objValue.ToString();
-                        if (ss.Contains("'"))
-                            ss = ss.Replace("'", "''");
+                        if (ss.Contains("'") || ss.Contains("\\"))
+                            ss = ss.Replace("\\", "\\\\").Replace("'", "''");
 
                         objValue = ss;
                     }
@@ -631,7 +631,7 @@ namespace ZalreNex.Utils
                     Type type = propertyInfo.PropertyType;
 
                     object tmpVal = GetValue(type, objValue);
-                    string valueSql = tmpVal == null ? "null" : "'" + objValue + "'";
+                    string valueSql = tmpVal == null ? "null" : "'" + tmpVal + "'";
                     if (keyLst.Contains(propertyName))
                     {
                         if (whereClause.Contains("where"))
@@ -693,7 +693,7 @@ namespace ZalreNex.Utils
 
             // 枚举类型
             if (type.IsEnum)
-                return (int)value;
+                return Convert.ToInt32(Enum.Parse(type, value.ToString()));
 
             // 支持数字类型的集合
             if (type == typeof(IList<double>) || type == typeof(List<double>) || type == typeof(double[]) ||
@@ -898,7 +898,7 @@ namespace ZalreNex.Utils
                 if (excudeFields.Any(x => x.ToUpper() == item.Name.ToUpper()))
                         continue;
                 var proSrcObject = objSrcTp.GetProperty(item.Name);
-                if (proSrcObject != null)
+                if (proSrcObject != null && item.CanWrite && item.PropertyType.IsAssignableFrom(Nullable.GetUnderlyingType(proSrcObject.PropertyType) ?? proSrcObject.PropertyType))
                     //设置
                     item.SetValue(objectdest, proSrcObject.GetValue(objectsrc, null), null);
             }
