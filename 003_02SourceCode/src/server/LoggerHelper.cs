@@ -4,6 +4,7 @@ using System.Threading;
 using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Collections.Generic;
+using System.Collections.Concurrent;
 
 namespace ZalreNex.Utils
 {
@@ -15,7 +16,7 @@ namespace ZalreNex.Utils
     {
         private static String LOGPPATH = System.AppDomain.CurrentDomain.BaseDirectory + @"\logs\";// 日志存储路径
         public static int LOGSAVEDAYS = 180;// 日志文件保存天数
-        private static Dictionary<string, Logger> loggers = new Dictionary<string, Logger>(); // 用于保存各种不同日志的对象
+        private static IDictionary<string, Logger> loggers = new ConcurrentDictionary<string, Logger>(); // 用于保存各种不同日志的对象，各类日志用各自的锁，所以须可并发访问
 
         #region 写日志锁对象
         private static Object asynErrorLog = new object();
@@ -80,10 +81,11 @@ namespace ZalreNex.Utils
         {
             lock (asynErrorLog)
             {
-                if (!loggers.ContainsKey(EnumLogType.ErrorLog.ToString()))
-                    loggers.Add(EnumLogType.ErrorLog.ToString(), new Logger(LOGPPATH + folder + @"\", EnumLogType.ErrorLog.ToString(), LOGSAVEDAYS));
+                string key = folder + @"\" + EnumLogType.ErrorLog.ToString();
+                if (!loggers.ContainsKey(key))
+                    loggers.Add(key, new Logger(LOGPPATH + folder + @"\", EnumLogType.ErrorLog.ToString(), LOGSAVEDAYS));
 
-                loggers[EnumLogType.ErrorLog.ToString()].WriterLine(errorLog);
+                loggers[key].WriterLine(errorLog);
             }
         }
 
@@ -107,14 +109,15 @@ namespace ZalreNex.Utils
         {
             lock (asynErrorLog)
             {
-                if (!loggers.ContainsKey(EnumLogType.ErrorLog.ToString()))
-                    loggers.Add(EnumLogType.ErrorLog.ToString(), new Logger(LOGPPATH + folder + @"\", EnumLogType.ErrorLog.ToString(), LOGSAVEDAYS));
+                string key = folder + @"\" + EnumLogType.ErrorLog.ToString();
+                if (!loggers.ContainsKey(key))
+                    loggers.Add(key, new Logger(LOGPPATH + folder + @"\", EnumLogType.ErrorLog.ToString(), LOGSAVEDAYS));
 
                 string strErrorMes = string.IsNullOrEmpty(remark) ? "" : remark + ":";
                 strErrorMes += ex.InnerException != null ? ex.InnerException.Message : ex.Message;
                 strErrorMes += Environment.NewLine + "StackTrace:" + ex.StackTrace;
 
-                loggers[EnumLogType.ErrorLog.ToString()].WriterLine(strErrorMes);
+                loggers[key].WriterLine(strErrorMes);
             }
         }
 
@@ -224,11 +227,12 @@ namespace ZalreNex.Utils
         {
             lock (asynDataSynLog)
             {
-                if (!loggers.ContainsKey(EnumLogType.DataSynLog.ToString()))
-                    loggers.Add(EnumLogType.DataSynLog.ToString(), new Logger(LOGPPATH +folder +"\\"+ "",
+                string key = folder + @"\" + EnumLogType.DataSynLog.ToString();
+                if (!loggers.ContainsKey(key))
+                    loggers.Add(key, new Logger(LOGPPATH +folder +"\\"+ "",
                         EnumLogType.DataSynLog.ToString(), LOGSAVEDAYS));
 
-                loggers[EnumLogType.DataSynLog.ToString()].WriterLine(log);
+                loggers[key].WriterLine(log);
             }
         }
 
