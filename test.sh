@@ -16,7 +16,7 @@ mysqladmin ping >/dev/null 2>&1 || service mariadb start
 mysql -e "CREATE USER IF NOT EXISTS 'abcsyn'@'%' IDENTIFIED BY 'abcsyn'"
 for db in abc_a abc_b abc_sh; do
     mysql -e "CREATE DATABASE IF NOT EXISTS $db CHARACTER SET utf8mb4; GRANT ALL ON $db.* TO 'abcsyn'@'%'"
-    mysql "$db" < 001_TGLDataSynApp/src/TGLDataSynTool/schema.sql
+    mysql "$db" < src/TGLDataSynTool/schema.sql
 done
 
 dotnet build TGLDataSyn.slnx
