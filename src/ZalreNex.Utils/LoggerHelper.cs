@@ -14,7 +14,7 @@ namespace ZalreNex.Utils
     /// </summary>
     public static class LoggerHelper
     {
-        private static String LOGPPATH = System.AppDomain.CurrentDomain.BaseDirectory + @"\logs\";// 日志存储路径
+        private static String LOGPATH = System.AppDomain.CurrentDomain.BaseDirectory + @"\logs\";// 日志存储路径
         public static int LOGSAVEDAYS = 180;// 日志文件保存天数
         private static IDictionary<string, Logger> loggers = new ConcurrentDictionary<string, Logger>(); // 用于保存各种不同日志的对象，各类日志用各自的锁，所以须可并发访问
 
@@ -38,7 +38,7 @@ namespace ZalreNex.Utils
             lock (asynErrorLog)
             {
                 if (!loggers.ContainsKey(EnumLogType.ErrorLog.ToString()))
-                    loggers.Add(EnumLogType.ErrorLog.ToString(), new Logger(LOGPPATH, EnumLogType.ErrorLog.ToString(), LOGSAVEDAYS));
+                    loggers.Add(EnumLogType.ErrorLog.ToString(), new Logger(LOGPATH, EnumLogType.ErrorLog.ToString(), LOGSAVEDAYS));
 
                 loggers[EnumLogType.ErrorLog.ToString()].WriterLine(errorLog);
             }
@@ -63,7 +63,7 @@ namespace ZalreNex.Utils
             lock (asynErrorLog)
             {
                 if (!loggers.ContainsKey(EnumLogType.ErrorLog.ToString()))
-                    loggers.Add(EnumLogType.ErrorLog.ToString(), new Logger(LOGPPATH, EnumLogType.ErrorLog.ToString(), LOGSAVEDAYS));
+                    loggers.Add(EnumLogType.ErrorLog.ToString(), new Logger(LOGPATH, EnumLogType.ErrorLog.ToString(), LOGSAVEDAYS));
 
                 string strErrorMes = string.IsNullOrEmpty(remark) ? "" : remark + ":";
                 strErrorMes += ex.InnerException != null ? ex.InnerException.Message : ex.Message;
@@ -73,7 +73,7 @@ namespace ZalreNex.Utils
         }
 
         /// <summary>
-        /// 写错误日志，存放在LOGPPATH下的folder文件夹中
+        /// 写错误日志，存放在LOGPATH下的folder文件夹中
         /// </summary>
         /// <param name="folder">日志子文件夹</param>
         /// <param name="errorLog">错误日志字符串</param>
@@ -83,7 +83,7 @@ namespace ZalreNex.Utils
             {
                 string key = folder + @"\" + EnumLogType.ErrorLog.ToString();
                 if (!loggers.ContainsKey(key))
-                    loggers.Add(key, new Logger(LOGPPATH + folder + @"\", EnumLogType.ErrorLog.ToString(), LOGSAVEDAYS));
+                    loggers.Add(key, new Logger(LOGPATH + folder + @"\", EnumLogType.ErrorLog.ToString(), LOGSAVEDAYS));
 
                 loggers[key].WriterLine(errorLog);
             }
@@ -111,7 +111,7 @@ namespace ZalreNex.Utils
             {
                 string key = folder + @"\" + EnumLogType.ErrorLog.ToString();
                 if (!loggers.ContainsKey(key))
-                    loggers.Add(key, new Logger(LOGPPATH + folder + @"\", EnumLogType.ErrorLog.ToString(), LOGSAVEDAYS));
+                    loggers.Add(key, new Logger(LOGPATH + folder + @"\", EnumLogType.ErrorLog.ToString(), LOGSAVEDAYS));
 
                 string strErrorMes = string.IsNullOrEmpty(remark) ? "" : remark + ":";
                 strErrorMes += ex.InnerException != null ? ex.InnerException.Message : ex.Message;
@@ -130,7 +130,7 @@ namespace ZalreNex.Utils
             lock (asynOperationLog)
             {
                 if (!loggers.ContainsKey(EnumLogType.OperationLog.ToString()))
-                    loggers.Add(EnumLogType.OperationLog.ToString(), new Logger(LOGPPATH,
+                    loggers.Add(EnumLogType.OperationLog.ToString(), new Logger(LOGPATH,
                         EnumLogType.OperationLog.ToString(), LOGSAVEDAYS));
 
                 loggers[EnumLogType.OperationLog.ToString()].WriterLine(operationLog);
@@ -146,7 +146,7 @@ namespace ZalreNex.Utils
             lock (asynSystemLog)
             {
                 if (!loggers.ContainsKey(EnumLogType.SystemLog.ToString()))
-                    loggers.Add(EnumLogType.SystemLog.ToString(), new Logger(LOGPPATH,
+                    loggers.Add(EnumLogType.SystemLog.ToString(), new Logger(LOGPATH,
                         EnumLogType.SystemLog.ToString(), LOGSAVEDAYS));
 
                 loggers[EnumLogType.SystemLog.ToString()].WriterLine(systemLog);
@@ -162,7 +162,7 @@ namespace ZalreNex.Utils
             lock (asynUpgradeLog)
             {
                 if (!loggers.ContainsKey(EnumLogType.UpgradeLog.ToString()))
-                    loggers.Add(EnumLogType.UpgradeLog.ToString(), new Logger(LOGPPATH,
+                    loggers.Add(EnumLogType.UpgradeLog.ToString(), new Logger(LOGPATH,
                         EnumLogType.UpgradeLog.ToString(), LOGSAVEDAYS));
 
                 loggers[EnumLogType.UpgradeLog.ToString()].WriterLine(upgradeLog);
@@ -179,7 +179,7 @@ namespace ZalreNex.Utils
             lock (asynComLog)
             {
                 if (!loggers.ContainsKey(channelId.ToString()))
-                    loggers.Add(channelId.ToString(), new Logger(LOGPPATH + EnumLogType.ComLog.ToString(),
+                    loggers.Add(channelId.ToString(), new Logger(LOGPATH + EnumLogType.ComLog.ToString(),
                         channelId.ToString(), LOGSAVEDAYS));
 
                 loggers[channelId.ToString()].WriterLine(comLogStr);
@@ -195,7 +195,7 @@ namespace ZalreNex.Utils
             lock (asynResumeLog)
             {
                 if (!loggers.ContainsKey(EnumLogType.OtherLog.ToString()))
-                    loggers.Add(EnumLogType.OtherLog.ToString(), new Logger(LOGPPATH,
+                    loggers.Add(EnumLogType.OtherLog.ToString(), new Logger(LOGPATH,
                         EnumLogType.OtherLog.ToString(), LOGSAVEDAYS));
 
                 loggers[EnumLogType.OtherLog.ToString()].WriterLine(resumeLog);
@@ -211,7 +211,7 @@ namespace ZalreNex.Utils
             lock (asynDataSynLog)
             {
                 if (!loggers.ContainsKey(EnumLogType.DataSynLog.ToString()))
-                    loggers.Add(EnumLogType.DataSynLog.ToString(), new Logger(LOGPPATH,
+                    loggers.Add(EnumLogType.DataSynLog.ToString(), new Logger(LOGPATH,
                         EnumLogType.DataSynLog.ToString(), LOGSAVEDAYS));
 
                 loggers[EnumLogType.DataSynLog.ToString()].WriterLine(log);
@@ -219,7 +219,7 @@ namespace ZalreNex.Utils
         }
 
         /// <summary>
-        /// 写DATASYN数据同步日志，存放在LOGPPATH下的folder文件夹中
+        /// 写DATASYN数据同步日志，存放在LOGPATH下的folder文件夹中
         /// </summary>
         /// <param name="folder">日志子文件夹</param>
         /// <param name="log">同步日志字符串</param>
@@ -229,7 +229,7 @@ namespace ZalreNex.Utils
             {
                 string key = folder + @"\" + EnumLogType.DataSynLog.ToString();
                 if (!loggers.ContainsKey(key))
-                    loggers.Add(key, new Logger(LOGPPATH +folder +"\\"+ "",
+                    loggers.Add(key, new Logger(LOGPATH + folder + @"\",
                         EnumLogType.DataSynLog.ToString(), LOGSAVEDAYS));
 
                 loggers[key].WriterLine(log);
@@ -245,7 +245,7 @@ namespace ZalreNex.Utils
             lock (asynSHUploadLog)
             {
                 if (!loggers.ContainsKey(EnumLogType.SHUploadLog.ToString()))
-                    loggers.Add(EnumLogType.SHUploadLog.ToString(), new Logger(LOGPPATH,
+                    loggers.Add(EnumLogType.SHUploadLog.ToString(), new Logger(LOGPATH,
                         EnumLogType.SHUploadLog.ToString(), LOGSAVEDAYS));
 
                 loggers[EnumLogType.SHUploadLog.ToString()].WriterLine(log);
@@ -397,7 +397,7 @@ namespace ZalreNex.Utils
             }
         }
 
-        ////////////////////////////daomon方法///////////////////////////////////////////
+        ////////////////////////////daemon方法///////////////////////////////////////////
         /// <summary>
         /// 删除超过保存天数的文件
         /// </summary>
