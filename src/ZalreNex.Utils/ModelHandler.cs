@@ -19,15 +19,15 @@ namespace ZalreNex.Utils
         /// 获取一个集合中以key, value为条件的集合数据
         /// </summary>
         /// <typeparam name="T">model类型</typeparam>
-        /// <param name="dataSourse">数据集合源</param>
+        /// <param name="dataSource">数据集合源</param>
         /// <param name="keys">查询条件</param>
         /// <param name="models">数据集合</param>
-        public static void GetModel<T>(ref List<T> dataSourse, Dictionary<string, object> keys, out List<T> models)
+        public static void GetModel<T>(ref List<T> dataSource, Dictionary<string, object> keys, out List<T> models)
         {
             models = new List<T>();
-            if (dataSourse != null && keys != null && keys.Count > 0)
+            if (dataSource != null && keys != null && keys.Count > 0)
             {
-                foreach (T d in dataSourse)
+                foreach (T d in dataSource)
                 {
                     if (d == null)
                     {
@@ -169,9 +169,8 @@ namespace ZalreNex.Utils
                             UpdatePropertyValue(propertyInfo, ref objValue);
                             propertyInfo.SetValue(model, objValue, null);
                         }
-                        catch (Exception err)
+                        catch (Exception)
                         {
-                            string s = err.Message;
                         }
                     }
                 }
@@ -184,9 +183,7 @@ namespace ZalreNex.Utils
         {
             try
             {
-                byte[] aa = objTs as byte[];
-                string ss = "0x" + BitConverter.ToString(aa).Replace("-", "");
-                return ss;
+                return "0x" + BitConverter.ToString(objTs as byte[]).Replace("-", "");
             }
             catch
             {
@@ -575,9 +572,8 @@ namespace ZalreNex.Utils
                         sbSetValues.Append(string.Format(" {0}={1},", propertyName, valueSql));
                     }
                 }
-                catch (Exception err)
+                catch (Exception)
                 {
-                    string s = err.ToString();
                 }
             }
 
@@ -644,9 +640,8 @@ namespace ZalreNex.Utils
                         sbSetValues.Append(string.Format(" {0}={1},", propertyName, valueSql));
                     }
                 }
-                catch (Exception err)
+                catch (Exception)
                 {
-                    string s = err.ToString();
                 }
             }
 
@@ -816,9 +811,7 @@ namespace ZalreNex.Utils
                     return default(T);
                 }
 
-                T result = default(T);
-                result = (T)Convert.ChangeType(str, typeof(T));
-                return result;
+                return (T)Convert.ChangeType(str, typeof(T));
             }
             catch
             {
@@ -888,14 +881,14 @@ namespace ZalreNex.Utils
             return datasPad;
         }
 
-        public static void EntityToEntity(object objectsrc, object objectdest, params string[] excudeFields)
+        public static void EntityToEntity(object objectsrc, object objectdest, params string[] excludeFields)
         {
             Type objSrcTp = objectsrc.GetType();
             Type objDestTp = objectdest.GetType();
             var propertyObjects = objDestTp.GetProperties();
             foreach (var item in propertyObjects)
             {
-                if (excudeFields.Any(x => x.ToUpper() == item.Name.ToUpper()))
+                if (excludeFields.Any(x => x.ToUpper() == item.Name.ToUpper()))
                         continue;
                 var proSrcObject = objSrcTp.GetProperty(item.Name);
                 if (proSrcObject != null && item.CanWrite && item.PropertyType.IsAssignableFrom(Nullable.GetUnderlyingType(proSrcObject.PropertyType) ?? proSrcObject.PropertyType))
