@@ -44,9 +44,9 @@ namespace TelteVo
                 num_FBcfs.Value = (decimal)jlb.FBcfs;
             }
             if (jlb.FNo > 0)
-                num_FNo.Value = (decimal)jlb.FNo;
+                num_FNo.Value = jlb.FNo;
             if (jlb.FRwdh > 0)
-                num_FRwdh.Value = (decimal)jlb.FRwdh;
+                num_FRwdh.Value = jlb.FRwdh;
             comboBox_FZt.Text = jlb.FZt;
         }
 
@@ -54,10 +54,10 @@ namespace TelteVo
         {
             try
             {
-                double prefbpfs = jlb.FBcfs;
-                double nowfbpfs = (double)num_FBcfs.Value;
+                double prefbcfs = jlb.FBcfs;
+                double nowfbcfs = (double)num_FBcfs.Value;
 
-                if (nowfbpfs <= 0.0)
+                if (nowfbcfs <= 0.0)
                 {
                     MessageBox.Show("本车方数必须大于0！");
                     return;
@@ -86,7 +86,7 @@ namespace TelteVo
                 var jlbycls = new List<JLBMaterial>();
                 var maxpan = new List<int>(dictjlbycls.Keys).Max();
                 var panjlbycl = dictjlbycls[maxpan];
-                var addfs = nowfbpfs - prefbpfs;
+                var addfs = nowfbcfs - prefbcfs;
                 var panrate = (panjlbycl[0].FBpfs + addfs) / panjlbycl[0].FBpfs;
                 foreach (var ycl in panjlbycl)
                 {
@@ -100,7 +100,7 @@ namespace TelteVo
                 {
                     if (kp.Key != 0)
                     {
-                        UpdateJLBMaterial(kp.Value, dictjlbycls[0], nowfbpfs);
+                        UpdateJLBMaterial(kp.Value, dictjlbycls[0], nowfbcfs);
                     }
                 }
                 var totalyc = dictjlbycls[0];
@@ -140,18 +140,18 @@ namespace TelteVo
                 return;
             if (totaljlbycl == null || totaljlbycl.Count <= 0)
                 return;
-            foreach (var item1 in totaljlbycl)
+            foreach (var totalycl in totaljlbycl)
             {
-                foreach (var item2 in panjlbycl)
+                foreach (var panycl in panjlbycl)
                 {
-                    if (item1.FPzgg.Equals(item2.FPzgg) && item1.FYlmc.Equals(item2.FYlmc))
+                    if (totalycl.FPzgg.Equals(panycl.FPzgg) && totalycl.FYlmc.Equals(panycl.FYlmc))
                     {
-                        if (item2.FPanNo == 1)
-                            item1.FPbsl += Math.Round(totalfs * item2.FPbsl / item2.FBpfs, 2);
-                        item1.FSysl += item2.FSysl;
-                        item1.FGlyl += item2.FGlyl;
-                        item1.FHsl = item2.FHsl;
-                        item1.FBh = item2.FBh;
+                        if (panycl.FPanNo == 1)
+                            totalycl.FPbsl += Math.Round(totalfs * panycl.FPbsl / panycl.FBpfs, 2);
+                        totalycl.FSysl += panycl.FSysl;
+                        totalycl.FGlyl += panycl.FGlyl;
+                        totalycl.FHsl = panycl.FHsl;
+                        totalycl.FBh = panycl.FBh;
                         break;
                     }
                 }
