@@ -75,8 +75,7 @@ namespace TGLDataSynApp
 
         private static bool IsProcessExist()
         {
-            var result = IsExistProcess("ABC库数据同步") || IsExistProcess("ABC库数据同步.exe") || IsExistProcess("TGLDataSynApp") || IsExistProcess("TGLDataSynApp.exe");
-            return result;
+            return IsExistProcess("ABC库数据同步") || IsExistProcess("ABC库数据同步.exe") || IsExistProcess("TGLDataSynApp") || IsExistProcess("TGLDataSynApp.exe");
         }
     }
 }
